@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RCNavController.Controls
+{
+    public partial class Files : UserControl
+    {
+        public Files()
+        {
+            InitializeComponent();
+            this.Loaded += (se, ev) => { this.HideLoading(); };   
+        }
+    }
+}
