@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Media;
 
 namespace RCNavController
 {
@@ -14,6 +15,13 @@ namespace RCNavController
         {
             var navController = uc.FindParent < NavController>();
             if (navController != null) navController.Hide();
+        }
+
+        public static T FindParent<T>(this UIElement uc) where T : class
+        {
+            var parent = VisualTreeHelper.GetParent(uc);
+            while (parent != null && !(parent is T)) parent = VisualTreeHelper.GetParent(parent);
+            return parent as T;
         }
     }
 }
