@@ -13,7 +13,7 @@ namespace RCNavController
 
         public static void HideLoading(this UIElement uc)
         {
-            var navController = uc.FindParent < NavController>();
+            var navController = uc.FindParent<NavController>();
             if (navController != null) navController.Hide();
         }
 
